@@ -9,7 +9,6 @@ using System.Runtime.InteropServices;
 using NinjaTrader.Cbi; 
 using NinjaTrader.Data;
 using NinjaTrader.Gui.Chart;
-using NinjaTrader.Gui.Tower;
 #endregion
 
 // This namespace holds all indicators and is required. Do not change it.

@@ -8,7 +8,6 @@ using System.Xml.Serialization;
 using NinjaTrader.Cbi; 
 using NinjaTrader.Data;
 using NinjaTrader.Gui.Chart;
-using NinjaTrader.Gui.Tower;
 using System.Runtime.InteropServices;
 #endregion
 
