@@ -1,5 +1,6 @@
 // Plays the host platform's part, which is not here: loads bars from a text-import file, puts an
-// indicator of src/Indicator on them, drives it bar by bar and prints what the chart would show.
+// indicator of src/Indicator on them (or fills a market-analyzer column's row), drives it bar by
+// bar and prints what the chart or the analyzer would show.
 using System;
 using System.ComponentModel;
 using System.Globalization;
@@ -8,22 +9,26 @@ using System.Reflection;
 using NinjaTrader.Cbi;
 using NinjaTrader.Data;
 using NinjaTrader.Indicator;
+using NinjaTrader.MarketAnalyzer;
 
 namespace Example
 {
 	public static class Program
 	{
-		const string Usage = "usage: mono Example.exe <IndicatorName> <bars file> [Name=Value ...] [BarsPeriod=Minute,N|Day,1|Week,1]";
+		const string Usage = "usage: mono Example.exe <IndicatorName> <bars file> [Name=Value ...] [BarsPeriod=Minute,N|Day,1|Week,1]"
+			+ " | mono Example.exe Column <bars file> <period>";
 
 		public static int Main(string[] args)
 		{
 			Type type = args.Length < 2 ? null : typeof(IndicatorBase).Assembly.GetType("NinjaTrader.Indicator." + args[0]);
-			if (type == null || type.IsAbstract || !type.IsSubclassOf(typeof(IndicatorBase)) || !File.Exists(args[1]))
+			int period = 0;
+			bool column = args.Length == 3 && args[0] == "Column" && int.TryParse(args[2], out period);
+			if ((!column && (type == null || type.IsAbstract || !type.IsSubclassOf(typeof(IndicatorBase)))) || !File.Exists(args[1]))
 			{
 				Console.WriteLine(Usage);
 				return 2;
 			}
-			return RunChart(type, args);
+			return column ? RunColumn(args[1], period) : RunChart(type, args);
 		}
 
 		/// <summary>
@@ -61,7 +66,7 @@ namespace Example
 			Console.WriteLine();
 
 			indicator.SetUp();
-			Drive(indicator, bars);
+			Drive(indicator, indicator, bars);
 			foreach (DrawObject draw in indicator.DrawObjects.Values)
 				Console.WriteLine("draw " + draw.Tag + ": " + (draw.Text != null
 					? "text \"" + draw.Text + "\" at bar " + draw.StartBar + ", " + Format(draw.StartY)
@@ -70,23 +75,38 @@ namespace Example
 		}
 
 		/// <summary>
-		/// Runs the bars through the indicator and prints, bar by bar, its plots that hold a value,
-		/// its bar colour and its new log lines.
+		/// The analyzer's row: the column's ADX(period) condition on the row's bars.
 		/// </summary>
-		static void Drive(IndicatorBase indicator, Bars bars)
+		static int RunColumn(string file, int period)
 		{
-			int logged = PrintLog(indicator, 0);
+			Column column = new Column();
+			Load(column.Input, file);
+			ADX adx = column.ADX(period);
+			Console.WriteLine("Column ADX(" + adx.Period + ") on " + column.Input.Instrument.FullName);
+			column.LeadIndicator.SetUp();
+			Drive(column.LeadIndicator, adx, column.Input);
+			column.Dispose();
+			return 0;
+		}
+
+		/// <summary>
+		/// Runs the bars through the driven indicator and prints, bar by bar, the shown
+		/// indicator's plots that hold a value, its bar colour and its new log lines.
+		/// </summary>
+		static void Drive(IndicatorBase driven, IndicatorBase shown, Bars bars)
+		{
+			int logged = PrintLog(shown, 0);
 			for (int bar = 0; bar < bars.Count; bar++)
 			{
-				indicator.UpdateTo(bar);
-				Console.Write(indicator.Time[0].ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
-				for (int i = 0; i < indicator.Plots.Count; i++)
-					if (indicator.Values[i].ContainsValue(0))
-						Console.Write(" " + indicator.Plots[i].Name + "=" + Format(indicator.Values[i][0]));
-				if (!indicator.BarColor.IsEmpty)
-					Console.Write(" bar=" + indicator.BarColor.Name);
+				driven.UpdateTo(bar);
+				Console.Write(shown.Time[0].ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
+				for (int i = 0; i < shown.Plots.Count; i++)
+					if (shown.Values[i].ContainsValue(0))
+						Console.Write(" " + shown.Plots[i].Name + "=" + Format(shown.Values[i][0]));
+				if (!shown.BarColor.IsEmpty)
+					Console.Write(" bar=" + shown.BarColor.Name);
 				Console.WriteLine();
-				logged = PrintLog(indicator, logged);
+				logged = PrintLog(shown, logged);
 			}
 		}
 

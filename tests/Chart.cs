@@ -32,5 +32,18 @@ namespace Tests
 			indicator.UpdateTo(count - 1);
 			return indicator;
 		}
+
+		/// <summary>
+		/// An indicator that a user writes: it calls the factories from its own bar updates.
+		/// </summary>
+		public class Caller : Indicator
+		{
+			public Action<Caller> OnBar;
+
+			protected override void OnBarUpdate()
+			{
+				OnBar(this);
+			}
+		}
 	}
 }

@@ -6,7 +6,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// The start: the example plays the platform's chart on the shipped bars.
+	/// The start: the example plays the platform's chart and analyzer on the shipped bars.
 	/// </summary>
 	public class ExampleTests
 	{
@@ -39,6 +39,17 @@ namespace Tests
 			Assert.Equal("2026-10-01 00:00:00 NotSideways=0 AboveMA=0 MA=0 NegBelow=0", lines[2]);
 			Assert.Equal(30, lines.Count(line => line.StartsWith("2026-")));
 			Assert.Equal(31, lines.Count(line => line.StartsWith("log Error: ")));
+		}
+
+		[Fact]
+		public void AnalyzerPrintsTheAdxOnceItHasBarsEnough()
+		{
+			string[] lines = Start("Column", ShippedBars, "5");
+
+			Assert.Equal("Column ADX(5) on DEMO", lines[0]);
+			Assert.Equal(30, lines.Length - 1);
+			Assert.DoesNotContain("ADX=", lines[9]);
+			Assert.Equal(21, lines.Count(line => line.Contains(" ADX=")));
 		}
 
 		[Fact]
