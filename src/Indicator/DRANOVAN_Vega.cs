@@ -124,7 +124,7 @@ namespace NinjaTrader.Indicator
 				larrowval = plot02;
          }
          if (color==2) {
-			if (rarrowval != plot02)
+			if (rarrowval != plot31)
 				rarrowval = plot31;
          }
          // Color states map as 1 orange, 2 gray, 3 lime or red by the slot 14 value, 4 lime, 5 red
