@@ -174,14 +174,14 @@ namespace NinjaTrader.Indicator
     [Category("Parameters")]
     public int SIGNALSTRENGTH
     {
-      get { return (int)sigStrength; }
+      get { return sigStrength; }
       set { sigStrength = Math.Max(1, value); }
     }
     [Description("")]
     [Category("Parameters")]
     public int MOMLOOKBACK
     {
-      get { return (int)momLookBack; }
+      get { return momLookBack; }
       set { momLookBack = Math.Max(1, value); }
     }
     [Description("")]
@@ -195,42 +195,42 @@ namespace NinjaTrader.Indicator
     [Category("Parameters")]
     public int ATRLOOKBACK
     {
-      get { return (int)atrLookBack; }
+      get { return atrLookBack; }
       set { atrLookBack = Math.Max(1, value); }
     }
     [Description("")]
     [Category("Parameters")]
     public int BOXESBACK
     {
-      get { return (int)boxesBack; }
+      get { return boxesBack; }
       set { boxesBack = Math.Max(1, value); }
     }
     [Description("")]
     [Category("Parameters")]
     public int COMPTHRESH
     {
-      get { return (int)compThreshold; }
+      get { return compThreshold; }
       set { compThreshold = Math.Max(1, value); }
     }
     [Description("")]
     [Category("Parameters")]
     public int LONGTRADES_TRUEORFALSE
     {
-      get { return (int)Show_LongTrades; }
+      get { return Show_LongTrades; }
       set { Show_LongTrades = Math.Max(0, value); }
     }
     [Description("")]
     [Category("Parameters")]
     public int SHORTTRADES_TRUEORFALSE
     {
-      get { return (int)Show_ShortTrades; }
+      get { return Show_ShortTrades; }
       set { Show_ShortTrades = Math.Max(0, value); }
     }
     [Description("")]
     [Category("Parameters")]
     public int SHOW_STOPS
     {
-      get { return (int)showStops; }
+      get { return showStops; }
       // Only 1 turns the stop plot on, but the setter floors at 0 with no upper bound, so 2 or
       // more hides the stops.
       set { showStops = Math.Max(0, value); }
@@ -254,14 +254,14 @@ namespace NinjaTrader.Indicator
     [Category("Parameters")]
     public int ATRLENGTH
     {
-      get { return (int)ATR_Length; }
+      get { return ATR_Length; }
       set { ATR_Length = Math.Max(1, value); }
     }
     [Description("")]
     [Category("Parameters")]
     public int STOPONTOUCH
     {
-      get { return (int)StoponTouch; }
+      get { return StoponTouch; }
       set { StoponTouch = Math.Max(0, value); }
     }
     [Description("")]
