@@ -87,7 +87,6 @@ namespace NinjaTrader.Indicator
 	#region OnBarUpdate
     protected override void OnBarUpdate()
     {
-    	  double val=0;
     	  
 		  System.DateTime dt = Time[0];
 		  int etime = dt.Hour*10000+dt.Minute*100+dt.Second; 
@@ -103,18 +102,18 @@ namespace NinjaTrader.Indicator
 		  	#endregion
 		  	return;
 		  }
-          val = DRANOVAN_IndicatorValue(ind_id, 4);
-          val = DRANOVAN_IndicatorValue(ind_id, 5);
+          DRANOVAN_IndicatorValue(ind_id, 4);
+          DRANOVAN_IndicatorValue(ind_id, 5);
           // Value slot 7 is the stop level, slot 12 the color state and slot 14 the value tested
           // below as 1 or 2.
           double stopVal = DRANOVAN_IndicatorValue(ind_id, 7);
-          val = DRANOVAN_IndicatorValue(ind_id, 9);
-          val = DRANOVAN_IndicatorValue(ind_id, 10);
-          val = DRANOVAN_IndicatorValue(ind_id, 11);
+          DRANOVAN_IndicatorValue(ind_id, 9);
+          DRANOVAN_IndicatorValue(ind_id, 10);
+          DRANOVAN_IndicatorValue(ind_id, 11);
           double showColor = DRANOVAN_IndicatorValue(ind_id, 12);
-          val = DRANOVAN_IndicatorValue(ind_id, 13);
+          DRANOVAN_IndicatorValue(ind_id, 13);
           double color = DRANOVAN_IndicatorValue(ind_id, 14);
-          val = DRANOVAN_IndicatorValue(ind_id, 15);
+          DRANOVAN_IndicatorValue(ind_id, 15);
           // Slots 6 and 8 are kept in fields across bars.
           plot02 = DRANOVAN_IndicatorValue(ind_id, 6);
           plot31 = DRANOVAN_IndicatorValue(ind_id, 8);
