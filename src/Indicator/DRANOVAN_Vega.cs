@@ -115,16 +115,16 @@ namespace NinjaTrader.Indicator
           double color = DRANOVAN_IndicatorValue(ind_id, 14);
           DRANOVAN_IndicatorValue(ind_id, 15);
           // Slots 6 and 8 are kept in fields across bars.
-          plot02 = DRANOVAN_IndicatorValue(ind_id, 6);
-          plot31 = DRANOVAN_IndicatorValue(ind_id, 8);
+          newLarrowVal = DRANOVAN_IndicatorValue(ind_id, 6);
+          newRarrowVal = DRANOVAN_IndicatorValue(ind_id, 8);
 
         if (color==1) {
-			if (larrowval != plot02)
-				larrowval = plot02;
+			if (larrowval != newLarrowVal)
+				larrowval = newLarrowVal;
          }
          if (color==2) {
-			if (rarrowval != plot31)
-				rarrowval = plot31;
+			if (rarrowval != newRarrowVal)
+				rarrowval = newRarrowVal;
          }
          // Color states map as 1 orange, 2 gray, 3 lime or red by the slot 14 value, 4 lime, 5 red
          // and 6 magenta. Any other value leaves the bar color unchanged.
@@ -272,8 +272,8 @@ namespace NinjaTrader.Indicator
     }
     #endregion
     #region Plot variables
-    double plot02;
-    double plot31;
+    double newLarrowVal;
+    double newRarrowVal;
 
 
     double larrowval;
