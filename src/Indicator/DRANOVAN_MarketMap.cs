@@ -120,12 +120,12 @@ namespace NinjaTrader.Indicator
     double  barMaxPrice=DRANOVAN_IndicatorValue(ind_id,1);
     // This is the price height of one bin: a range from 100 to 110 split into 50 bins gives 0.2
     // per row.
-    double numTicks=(barMaxPrice-barMinPrice)/NumBins;
+    double binHeight=(barMaxPrice-barMinPrice)/NumBins;
     double lineLength = Math.Abs(Bar1-Bar2);
     for (int i=0;i<NumBins; i++) {
       double ival=DRANOVAN_IndicatorValue(ind_id,i+100);
       int colorid=(int)DRANOVAN_IndicatorValue(ind_id,i+500);
-      double ypos=barMinPrice+numTicks*i;
+      double ypos=barMinPrice+binHeight*i;
 
       // The bin value is scaled by the distance between the two bars: 0.5 over 50 bars gives 25.
       // Anything shorter is raised to 1 so every bin stays visible.
@@ -133,29 +133,29 @@ namespace NinjaTrader.Indicator
       if (lineLen < 1) {
         lineLen=1;
       }
-      int AVal,BVal,CVal;
+      int red,green,blue;
       switch(colorid) {
       case 0:
 	// Colour code 0 fades from blue to red as the value rises, so 0.25 gives red 63 and blue 191.
 	// FromArgb needs each part within 0 to 255, so the value must lie between 0 and 1.
-	AVal=(int)(ival*255);
-	BVal=0;
-	CVal=(int)((1-ival)*255);
+	red=(int)(ival*255);
+	green=0;
+	blue=(int)((1-ival)*255);
 	break;
       case 1:
-	AVal=0;
-	BVal=255;
-	CVal=0;
+	red=0;
+	green=255;
+	blue=0;
 	break;
       case 2:
-	AVal=0;
-	BVal=255;
-	CVal=255;
+	red=0;
+	green=255;
+	blue=255;
 	break;
       default:
-	AVal=0;
-	BVal=0;
-	CVal=255;
+	red=0;
+	green=0;
+	blue=255;
 	break;
       };
 
@@ -172,7 +172,7 @@ namespace NinjaTrader.Indicator
       }
       // The tag is the bin index, so each redraw replaces the same lines instead of adding new
       // ones.
-      DrawLine(i.ToString(), false, from, ypos, to, ypos, Color.FromArgb(AVal,BVal,CVal), DashStyle.Solid, 1);
+      DrawLine(i.ToString(), false, from, ypos, to, ypos, Color.FromArgb(red,green,blue), DashStyle.Solid, 1);
     }
 
     }
