@@ -215,11 +215,11 @@ namespace NinjaTrader.Indicator
 					Bot.Set(DRANOVAN_IndicatorValue(ind_id, 0));
 					if(scannerLevels == 1)
 					{
-						double vv = DRANOVAN_IndicatorValue(ind_id, 3);
+						double scannerBars = DRANOVAN_IndicatorValue(ind_id, 3);
 						// Value 3 gives the count of final bars that receive scanner levels; e.g.
 						// with 500 bars and 20, only bars 480 onward are set, and zero or less
 						// sets none.
-						if(vv > 0 && CurrentBar >= (Bars.Count-vv))
+						if(scannerBars > 0 && CurrentBar >= (Bars.Count-scannerBars))
 						{
 							ScanTop.Set(DRANOVAN_IndicatorValue(ind_id, 6));
 							ScanCtr.Set(DRANOVAN_IndicatorValue(ind_id, 5));
