@@ -32,7 +32,7 @@ namespace NinjaTrader.Indicator
 		// User defined variables (add any user defined variables below)
         int is_error = 0;
         private int volLimit = 7;
-        double ptsi = 0.0;
+        double lastPtsiValue = 0.0;
         static int barcnt4 = 0;
 	private bool m_bInit;
 	private double netVolUp = 0;
@@ -159,11 +159,11 @@ namespace NinjaTrader.Indicator
     // Every other case, including an unchanged value or exactly zero, lands in NegBelow.
     if( DRANOVAN_IndicatorValue(ind_id,3) != 0.0)
       Magenta.Set(ptsiValue);
-    else if( (ptsiValue > ptsi)  && (ptsiValue > 0.0))
+    else if( (ptsiValue > lastPtsiValue)  && (ptsiValue > 0.0))
       PosAbove.Set(ptsiValue);
-    else if( (ptsiValue < ptsi)  && (ptsiValue > 0.0))
+    else if( (ptsiValue < lastPtsiValue)  && (ptsiValue > 0.0))
       NegAbove.Set(ptsiValue);
-    else if( (ptsiValue > ptsi)  && (ptsiValue < 0.0))
+    else if( (ptsiValue > lastPtsiValue)  && (ptsiValue < 0.0))
       PosBelow.Set(ptsiValue);
     else
       NegBelow.Set(ptsiValue);
@@ -184,7 +184,7 @@ namespace NinjaTrader.Indicator
 
     // This keeps the value for the next bar's comparison. It starts at 0.0, so the first bar is
     // compared against zero.
-    ptsi = ptsiValue;
+    lastPtsiValue = ptsiValue;
 
 }
 
